@@ -11,7 +11,7 @@ namespace LazyWaveStreams {
 	 * position.
 	 * 
 	 */
-	public class LazyWaveReader : IDisposable {
+	public class LazyWaveReader : IDisposable, ILazyWaveReader {
 
 		private const int minRead = 2048;
 
@@ -101,11 +101,11 @@ namespace LazyWaveStreams {
 			long ptr = readPointers [channel];
 
 			// The reader fills the buffer only when a channel reaches readyPointer. It reads at
-			// least minRead bytes, or up to this channel's position if that lies further ahead.
+			// least minRead bytes, or up to the end of this channel's frame if that lies further ahead.
 			if (ptr >= readyPointer) { //Need to read some more from the file to get this data!
 				long end = readyPointer + minRead;
-				if (end < ptr) //When getting extremely delinquent, expand past minimum read size!
-					end = ptr;
+				if (end < ptr + stride) //When getting extremely delinquent, expand past minimum read size!
+					end = ptr + stride;
 				// The refill may not overwrite bytes that the slowest channel still needs, because
 				// they sit in the same ring slots.
 				if (end - firstPointer > bufferSize) //We are buffering too much - need to flush something

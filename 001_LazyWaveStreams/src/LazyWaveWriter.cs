@@ -146,6 +146,7 @@ namespace LazyWaveStreams {
 		public void Close () {
 			if( fs == null ) return;
 			
+			Flush ();
 			fs.Flush();
 
 			//Go back and fill in the size effected fields
