@@ -1,0 +1,9 @@
+namespace NBSCLib
+{
+    /// <summary>
+    /// A scope display that a window hands out.
+    /// </summary>
+    public interface IScope
+    {
+    }
+}
