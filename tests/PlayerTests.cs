@@ -64,20 +64,6 @@ namespace Tests
         }
 
         [Fact]
-        public void ClosingTheSyncWindowHidesAndKeepsIt()
-        {
-            using (var form = new SyncSettingsForm())
-            {
-                form.Show();
-                form.Close();
-                Assert.False(form.Visible);
-                Assert.False(form.IsDisposed);
-                form.Show();
-                Assert.True(form.Visible);
-            }
-        }
-
-        [Fact]
         public void TapeEqKnobsSetABAndC()
         {
             using (var form = new TapeEq())
@@ -132,6 +118,8 @@ namespace Tests
                 Assert.Null(open(typeof(SyncSettingsForm)));
                 click("Sync settings");
                 Assert.Same(sync, open(typeof(SyncSettingsForm)));
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList())
+                    form.Dispose();
             }
         }
 

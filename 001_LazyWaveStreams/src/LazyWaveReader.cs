@@ -101,11 +101,11 @@ namespace LazyWaveStreams {
 			long ptr = readPointers [channel];
 
 			// The reader fills the buffer only when a channel reaches readyPointer. It reads at
-			// least minRead bytes, or up to the end of this channel's frame if that lies further ahead.
+			// least minRead bytes, or up to the end of this channel's sample if that lies further ahead.
 			if (ptr >= readyPointer) { //Need to read some more from the file to get this data!
 				long end = readyPointer + minRead;
-				if (end < ptr + stride) //When getting extremely delinquent, expand past minimum read size!
-					end = ptr + stride;
+				if (end < ptr + bytesPerSample) //When getting extremely delinquent, expand past minimum read size!
+					end = ptr + bytesPerSample;
 				// The refill may not overwrite bytes that the slowest channel still needs, because
 				// they sit in the same ring slots.
 				if (end - firstPointer > bufferSize) //We are buffering too much - need to flush something

@@ -72,6 +72,7 @@ namespace NBSCLib
                     y[line, px] = 0.299 * r + 0.587 * g + 0.114 * b;
                     i[line, px] = 0.596 * r - 0.274 * g - 0.322 * b;
                     q[line, px] = 0.211 * r - 0.523 * g + 0.312 * b;
+                    // I spans +-0.596 and Q +-0.523, so each fills the grey scale around mid grey.
                     bmpY.SetPixel(bx, by, Grey(y[line, px]));
                     bmpI.SetPixel(bx, by, Grey(0.5 + i[line, px] / 1.192));
                     bmpQ.SetPixel(bx, by, Grey(0.5 + q[line, px] / 1.046));
