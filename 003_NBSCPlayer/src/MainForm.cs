@@ -21,18 +21,18 @@ namespace NBSCPlayer
             Text = "NBSC Player";
             ClientSize = new Size(300, 40);
             AddButton("Sync settings", 5, (s, e) => syncSettingsForm.Show());
-            AddButton("Tape EQ", 105, (s, e) =>
-            {
-                if (tapeEq == null || tapeEq.IsDisposed)
-                    tapeEq = new TapeEq();
-                tapeEq.Show();
-            });
-            AddButton("Vector scope", 205, (s, e) =>
-            {
-                if (vectorScopeForm == null || vectorScopeForm.IsDisposed)
-                    vectorScopeForm = new VectorScopeForm();
-                vectorScopeForm.Show();
-            });
+            AddButton("Tape EQ", 105, (s, e) => ShowNew(ref tapeEq));
+            AddButton("Vector scope", 205, (s, e) => ShowNew(ref vectorScopeForm));
+        }
+
+        /// <summary>
+        /// Shows the window, made anew when it has not been made yet or was closed.
+        /// </summary>
+        private static void ShowNew<T>(ref T form) where T : Form, new()
+        {
+            if (form == null || form.IsDisposed)
+                form = new T();
+            form.Show();
         }
 
         private void AddButton(string text, int x, EventHandler click)
