@@ -1,6 +1,7 @@
 // Stand-in for the sound card, a device these machines lack. It plays an OutputWaveWriterBufferQ
-// on its own thread, taking its samples at the real-time rate, and when the environment variable
-// NBSC_SOUNDOUT names a file, it writes what it took there as a WAV through LazyWaveWriter.
+// on its own thread, taking its samples at the real-time rate from when a tenth of a second is
+// queued, and when the environment variable NBSC_SOUNDOUT names a file, it writes what it took
+// there as a WAV through LazyWaveWriter.
 using LazyWaveStreams;
 using ScrapeNBSC.classes;
 using System;
@@ -30,6 +31,10 @@ namespace ScrapeNBSC
 
         private void Play()
         {
+            // As a sound card fills its buffer before it plays, the clock starts only once a tenth
+            // of a second of sample frames is queued.
+            while (!stop && source.BufferedCount < samplesPerSecond / 10)
+                Thread.Sleep(1);
             Stopwatch clock = Stopwatch.StartNew();
             long played = 0;
             while (!stop)

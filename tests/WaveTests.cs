@@ -96,6 +96,25 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void PastTheEndOfAWrappedRingReadsZero()
+        {
+            string path = Write16(5000);
+            using (var r = new LazyWaveReader(path, 4096))
+            {
+                for (int i = 0; i < 5000; i++)
+                {
+                    Assert.Equal((short)i, r.Read(0));
+                    Assert.Equal((short)-i, r.Read(1));
+                }
+                for (int i = 0; i < 2000; i++)
+                {
+                    Assert.Equal(0, r.Read(0));
+                    Assert.Equal(0, r.Read(1));
+                }
+            }
+        }
+
         static string Header(string riff, short format, short bits)
         {
             string path = Path.GetTempFileName();

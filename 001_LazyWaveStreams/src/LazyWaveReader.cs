@@ -115,14 +115,18 @@ namespace LazyWaveStreams {
 				if(fs == null)
 					throw new Exception ("File closed");
 				// Positions are offsets relative to the data, taken modulo the ring. A refill that
-				// wraps reads in two parts, as the writer writes.
+				// wraps reads in two parts, as the writer writes. Slots that a part could not read,
+				// past the end of the file, are cleared, so they read as 0.
 				long start = readyPointer % bufferSize;
 				long pend = end % bufferSize;
 				if( start < pend ) {
-					fs.Read (buf, (int)start, (int)(pend - start));
+					int n = fs.Read (buf, (int)start, (int)(pend - start));
+					Array.Clear (buf, (int)start + n, (int)(pend - start) - n);
 				} else { //Read the two parts from file
-					fs.Read (buf, (int)start, (int)(bufferSize - start));
-					fs.Read (buf, 0, (int)pend);
+					int n = fs.Read (buf, (int)start, (int)(bufferSize - start));
+					Array.Clear (buf, (int)start + n, (int)(bufferSize - start) - n);
+					n = fs.Read (buf, 0, (int)pend);
+					Array.Clear (buf, n, (int)pend - n);
 				}
 				bytesRead += ( end - readyPointer );
 				readyPointer = end;

@@ -40,6 +40,11 @@ namespace ScrapeNBSC
                 try
                 {
                     sound = new LazyWaveReader(args[i + 1]);
+                    if (sound.Channels != 1 || sound.BitsPerSample != 16 || sound.SamplesPerSecond != format.FreqSampling)
+                    {
+                        sound.Close();
+                        throw new ArgumentException("Only mono 16-bit " + format.FreqSampling + " Hz WAV files can be played");
+                    }
                 }
                 catch (Exception e) when (e is IOException || e is ArgumentException || e is UnauthorizedAccessException)
                 {
