@@ -120,13 +120,10 @@ namespace LazyWaveStreams {
 				long start = readyPointer % bufferSize;
 				long pend = end % bufferSize;
 				if( start < pend ) {
-					int n = fs.Read (buf, (int)start, (int)(pend - start));
-					Array.Clear (buf, (int)start + n, (int)(pend - start) - n);
+					ReadPart ((int)start, (int)(pend - start));
 				} else { //Read the two parts from file
-					int n = fs.Read (buf, (int)start, (int)(bufferSize - start));
-					Array.Clear (buf, (int)start + n, (int)(bufferSize - start) - n);
-					n = fs.Read (buf, 0, (int)pend);
-					Array.Clear (buf, n, (int)pend - n);
+					ReadPart ((int)start, (int)(bufferSize - start));
+					ReadPart (0, (int)pend);
 				}
 				bytesRead += ( end - readyPointer );
 				readyPointer = end;
@@ -146,6 +143,12 @@ namespace LazyWaveStreams {
 
 			return ret;
 			
+		}
+
+		// Reads count bytes from the file into the ring at offset, clearing what lies past its end.
+		private void ReadPart (int offset, int count) {
+			int n = fs.Read (buf, offset, count);
+			Array.Clear (buf, offset + n, count - n);
 		}
 
 		public void Skip (short channel, long n) {
