@@ -21,6 +21,19 @@ namespace Tests
                     ApertureDefinition.Create(ApertureDefinitionType.Square).Draw(g, new Point(), new Size(8, 8));
                 Assert.Equal(255, bmp.GetPixel(4, 4).R);
             }
+            using (var bmp = new Bitmap(40, 20))
+            {
+                using (var g = Graphics.FromImage(bmp))
+                    new SincAt().Blob(g, new Rectangle(20, 0, 20, 20));
+                Assert.Equal(255, bmp.GetPixel(35, 10).R);
+                Assert.Equal(0, bmp.GetPixel(5, 10).R);
+            }
+        }
+
+        class SincAt : ApertureDefinition_Sinc
+        {
+            public SincAt() : base("sinc", 1, 1, 1) { }
+            public void Blob(Graphics g, Rectangle r) { DrawBlob(g, r); }
         }
 
         [Fact]

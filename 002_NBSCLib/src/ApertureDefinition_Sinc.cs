@@ -47,7 +47,7 @@ namespace NBSCLib
             using (Pen pw = new Pen(Color.White, 1))
             {
                 float cy = r.Y + r.Height / 2f;
-                float cx = r.Y + r.Width / 2f;
+                float cx = r.X + r.Width / 2f;
                 for (int y = r.Y; y < (r.Y + r.Height); y++)
                 {
                     // The argument reaches pi * crossings at the top and bottom edges. The profile
