@@ -127,6 +127,7 @@ namespace Tests
         {
             public void Press(Keys key) { OnKeyDown(new KeyEventArgs(key)); }
             public void DoubleClickIt() { OnDoubleClick(EventArgs.Empty); }
+            public float PositionAt(float x, float y) { return OToPos(PointToRad(new PointF(32, 26), new PointF(x, y))); }
         }
 
         [Fact]
@@ -154,6 +155,8 @@ namespace Tests
             Assert.Equal(0f, knob.Position);
             knob.DoubleClickIt();
             Assert.Equal(0.5f, knob.Position);
+            Assert.Equal(0.5f, knob.PositionAt(32, 26));
+            Assert.Equal(1f, knob.PositionAt(33, 40));
         }
     }
 }

@@ -209,7 +209,8 @@ namespace WindowsFormsControlLibrary1
           float h = (float)Math.Sqrt(xv * xv + yv * yv);
           // Asin only yields -π/2 to π/2, which covers the upper half. A point below the center is
           // mirrored into the lower half, so straight down gives asin(0) = 0, which becomes π.
-          float o = (float)Math.Asin(xv / h);
+          // The center itself has no direction and counts as straight up.
+          float o = h == 0 ? 0 : (float)Math.Asin(xv / h);
           if (yv > 0)
             if (o < 0)
               o = -(float)Math.PI - o;
