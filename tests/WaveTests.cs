@@ -24,6 +24,7 @@ namespace Tests
         public void SixteenBitFileReadsBackEverySampleWithTheTail()
         {
             string path = Write16(5000);
+            using (File.OpenRead(path))
             using (var r = new LazyWaveReader(path))
             {
                 Assert.Equal(2, r.Channels);
@@ -76,6 +77,15 @@ namespace Tests
                     Assert.Equal(v, r.Read(0));
                 Assert.Equal(10, r.Read(1));
             }
+            using (var w = new LazyWaveWriter(path, 48000, 1, 16, 4096))
+            {
+                for (short i = 0; i < 3000; i++)
+                    w.Write(0, i);
+                w.Rewrite(0, 1500);
+            }
+            using (var r = new LazyWaveReader(path))
+                for (int i = 0; i < 4500; i++)
+                    Assert.Equal(i < 3000 ? i : i - 1500, r.Read(0));
         }
 
         [Fact]

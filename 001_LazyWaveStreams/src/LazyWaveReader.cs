@@ -59,16 +59,16 @@ namespace LazyWaveStreams {
 		public LazyWaveReader (string filename, int bufferSize) {
 			this.MAX_BUFFERSIZE = bufferSize;
 			this.filename = filename;
-			Init ();
+			try { Init (); } catch { Close (); throw; }
 		}
 		
 		public LazyWaveReader (string filename) {
 			this.filename = filename;
-			Init ();
+			try { Init (); } catch { Close (); throw; }
 		}
 
 		private void Init () {
-			fs = new FileStream (filename, FileMode.Open);
+			fs = new FileStream (filename, FileMode.Open, FileAccess.Read);
 			ReadHeader ();
 			if (bitsPerSample == 8)
 				bytesPerSample = 1;
@@ -161,8 +161,8 @@ namespace LazyWaveStreams {
 			readPointers[channel] = ptr;
 
 			//Figure out the earliest point any channel still needs
-			firstPointer = int.MaxValue;
-			foreach (int p in readPointers)
+			firstPointer = long.MaxValue;
+			foreach (long p in readPointers)
 				if (p < firstPointer)
 					firstPointer = p;
 		}

@@ -247,6 +247,12 @@ namespace LazyWaveStreams {
 				ptr += n*stride; //Shift for end
 			} else {
 				while(n > 0) {
+					// As in Write, unflushed data is flushed before the channel laps it.
+					if(ptr - startDirty >= bufferSize) {
+						if( ptr - readyDirty >= bufferSize )
+							throw new Exception ("Buffer overflow");
+						flushDirty ();
+					}
 					int dst = ptr % bufferSize, rd = src % bufferSize;
 					if( bytesPerSample > 1 )
 						buf[dst++] = buf[rd++];
