@@ -263,8 +263,8 @@ namespace ScrapeNBSC.classes
                         }
                     }
                 }
+                prevReady = false;
             }
-            prevReady = false;
         }
 
         #region IDisposable Support
