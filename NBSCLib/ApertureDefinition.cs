@@ -45,7 +45,7 @@ namespace NBSCLib
             using (Bitmap bmp = new Bitmap(size.Width * 8, size.Height * 8, System.Drawing.Imaging.PixelFormat.Format32bppArgb))
             {
                 using (Graphics bmp_g = Graphics.FromImage(bmp))
-                    using (Brush bmp_b = new SolidBrush(Color.FromArgb(64+64, 64+64, 64+64)))
+                    using (Brush bmp_b = new SolidBrush(Color.Gray))
                     {
                         bmp_g.FillRectangle(bmp_b, 0, 0, bmp.Width, bmp.Height);
                         DrawBlob(bmp_g, new Rectangle(new Point(),

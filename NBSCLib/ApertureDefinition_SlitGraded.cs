@@ -42,11 +42,11 @@ namespace NBSCLib
             float halfHeight = (r.Bottom - r.Top + 1) / 2.0f;
             RectangleF rc = new RectangleF(r.X, r.Y, r.Width, halfHeight);
             // The top half fades from grey, which is zero weight, to white, which is full weight.
-            using (LinearGradientBrush lgb=new LinearGradientBrush(rc,Color.FromArgb(64+64,64+64,64+64),Color.White,LinearGradientMode.Vertical))
+            using (LinearGradientBrush lgb=new LinearGradientBrush(rc,Color.Gray,Color.White,LinearGradientMode.Vertical))
                 g.FillRectangle(lgb, rc);
             rc = new RectangleF(r.X, mid, r.Width, halfHeight);
             // The bottom half mirrors the top half, so the profile is symmetric around mid.
-            using (LinearGradientBrush lgb = new LinearGradientBrush(rc, Color.White,Color.FromArgb(64+64,64+64,64+64), LinearGradientMode.Vertical))
+            using (LinearGradientBrush lgb = new LinearGradientBrush(rc, Color.White,Color.Gray, LinearGradientMode.Vertical))
                 g.FillRectangle(lgb, rc);
         }
     }
