@@ -78,13 +78,13 @@ namespace LazyWaveStreams {
 				throw new ArgumentException ("Only 8 or 16 bit samples are supported");
 			if (channels <= 0)
 				throw new ArgumentException ("Not a valid wave file: channel count must be positive");
-			if (stride < (int)channels * bytesPerSample)
+			if (stride < channels * bytesPerSample)
 				throw new ArgumentException ("Not a valid wave file: block alignment too small for channel count and sample size");
 			bufferSize = stride * (MAX_BUFFERSIZE / stride);
 			if (bufferSize <= 0)
 				throw new ArgumentException ("Buffer size is too small for the wave file's block alignment");
 			buf = new byte[bufferSize];
-			readPointers = new long[(int)channels];
+			readPointers = new long[channels];
 			ResetPointers (0);
 			bytesRead = 0;
 			datastart = fs.Position;
@@ -253,7 +253,7 @@ namespace LazyWaveStreams {
 
 			// The block align from the file is used as the stride. Init rejects a value smaller
 			// than channels*bytesPerSample.
-			stride = (int) br.ReadInt16();
+			stride = br.ReadInt16();
 			bitsPerSample = br.ReadInt16();
 
 			// Skip anything extra the ::fmt chunk may have had!

@@ -63,13 +63,13 @@ namespace LazyWaveStreams {
 				bytesPerSample = 2;
 			else 
 				throw new ArgumentException ("Only 8 or 16 bit samples are supported");
-			stride = (int)channels * bytesPerSample;
+			stride = channels * bytesPerSample;
 			// Rounds the buffer down to a whole number of frames, so a channel's sample never
 			// straddles the wrap point. Example: 2 channels of 16 bits give stride 4, and 256*1024
 			// stays 262144.
 			bufferSize = stride * (MAX_BUFFERSIZE / stride);
 			buf = new byte [ bufferSize ];
-			writePointers = new int [ (int)channels ]; 
+			writePointers = new int [ channels ]; 
 			int ptr = 0;
 
 			// Channels are interleaved, so channel i starts i*bytesPerSample bytes into the first
@@ -207,13 +207,13 @@ namespace LazyWaveStreams {
 			bw.Write (' ');
 			bw.Write (16);
 			bw.Write ((short)1); //PCM Data
-			bw.Write ((short)channels); //Num channels
-			bw.Write ((int)samplesPerSecond); //SamplesPerSecond
+			bw.Write (channels); //Num channels
+			bw.Write (samplesPerSecond); //SamplesPerSecond
 			// stride is the whole frame, so this is the byte rate and the next field is the block
 			// align.
-			bw.Write ((int)samplesPerSecond * stride); //Bytes Per second
+			bw.Write (samplesPerSecond * stride); //Bytes Per second
 			bw.Write ((short)stride); //Bytes Per Sample per channel
-			bw.Write ((short)bitsPerSample);
+			bw.Write (bitsPerSample);
 			// data
 			bw.Write ('d');
 			bw.Write ('a');

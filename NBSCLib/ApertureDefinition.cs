@@ -73,7 +73,7 @@ namespace NBSCLib
                             // gives about 128.
                             total *= 255d/64d;
                             // The cast truncates, so values round down by up to one level.
-                            int j = ((int)total);
+                            int j = (int)total;
                             bmp32.SetPixel(bmp32_x, bmp32_y, Color.FromArgb(j, j, j));
                         }
                     g.DrawImage(bmp32, location);

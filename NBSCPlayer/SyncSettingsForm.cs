@@ -93,7 +93,7 @@ namespace NBSCPlayer
         {
             lblSyncTipSpeed.Text = knobSyncTipUpdateSpeed.Position.ToString("P1");
             lblSyncTipDecay.Text = knobSyncTipDecay.Position.ToString("P1");
-            lblSyncLevel.Text = (knobSyncLevel.Position).ToString("P1");
+            lblSyncLevel.Text = knobSyncLevel.Position.ToString("P1");
             lblLineShift.Text = knobLineShift.Position.ToString("P1");
             lblPllSpeed.Text = knobPLLSpeed.Position.ToString("P1");
             lblPllDecay.Text = knobPLLDecay.Position.ToString("P1");

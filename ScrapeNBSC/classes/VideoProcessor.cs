@@ -206,13 +206,13 @@ namespace ScrapeNBSC.classes
                         // Fits four panels side by side, e.g. a 1280x240 area with 320 columns and
                         // 240 lines gives scale 1 and 320x240 panels. Non-wide swaps columns and
                         // lines for portrait panels.
-                        double scale = Math.Min(rectangle.Width / (cols * 4.0), (double)rectangle.Height / (double)lines);
+                        double scale = Math.Min(rectangle.Width / (cols * 4.0), (double)rectangle.Height / lines);
                         w = (int)(cols * scale);
                         h = (int)(lines * scale);
                     }
                     else
                     {
-                        double scale = Math.Min(rectangle.Width / (lines * 4.0), (double)rectangle.Height / (double)cols);
+                        double scale = Math.Min(rectangle.Width / (lines * 4.0), (double)rectangle.Height / cols);
                         w = (int)(lines * scale);
                         h = (int)(cols * scale);
                     }
