@@ -40,7 +40,7 @@ namespace NBSCPlayer
             this.label10 = new System.Windows.Forms.Label();
             this.knobFramePllDecay = new WindowsFormsControlLibrary1.Knob();
             this.knobFramePllSpeed = new WindowsFormsControlLibrary1.Knob();
-            this.button1 = new System.Windows.Forms.Button();
+            this.btnResetTape = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // label1
@@ -278,22 +278,22 @@ namespace NBSCPlayer
             this.knobFramePllSpeed.Text = "knob2";
             this.knobFramePllSpeed.PositionChanged += new System.EventHandler(this.knobFramePllSpeed_PositionChanged);
             // 
-            // button1
+            // btnResetTape
             // 
-            this.button1.Location = new System.Drawing.Point(80, 110);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(60, 22);
-            this.button1.TabIndex = 25;
-            this.button1.Text = "tape";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.btnResetTape.Location = new System.Drawing.Point(80, 110);
+            this.btnResetTape.Name = "btnResetTape";
+            this.btnResetTape.Size = new System.Drawing.Size(60, 22);
+            this.btnResetTape.TabIndex = 25;
+            this.btnResetTape.Text = "tape";
+            this.btnResetTape.UseVisualStyleBackColor = true;
+            this.btnResetTape.Click += new System.EventHandler(this.btnResetTape_Click);
             // 
             // SyncSettingsForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(574, 144);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.btnResetTape);
             this.Controls.Add(this.lblFramePllDecay);
             this.Controls.Add(this.lblFramePllSpeed);
             this.Controls.Add(this.label6);
@@ -353,6 +353,6 @@ namespace NBSCPlayer
         private System.Windows.Forms.Label label10;
         private WindowsFormsControlLibrary1.Knob knobFramePllDecay;
         private WindowsFormsControlLibrary1.Knob knobFramePllSpeed;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button btnResetTape;
     }
 }

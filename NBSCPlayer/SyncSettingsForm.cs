@@ -169,7 +169,7 @@ namespace NBSCPlayer
 
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnResetTape_Click(object sender, EventArgs e)
         {
             syncSettings.ResetTape();
             ReflectSettings();

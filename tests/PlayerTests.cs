@@ -51,7 +51,7 @@ namespace Tests
                 var frameSpeed = Find<Knob>(form, "knobFramePllSpeed");
                 var level = Find<Knob>(form, "knobSyncLevel");
                 level.Position = 1;
-                Find<Button>(form, "button1").PerformClick();
+                Find<Button>(form, "btnResetTape").PerformClick();
                 Assert.True(form.SyncSettings.SyncLinePLLSpeed > new SyncSettings().SyncLinePLLSpeed);
                 Assert.Equal(form.SyncSettings.SyncLinePLLSpeed * 1000, pllSpeed.Position, 5);
                 Assert.Equal(form.SyncSettings.SyncFramePLLSpeed * 10, frameSpeed.Position, 5);
