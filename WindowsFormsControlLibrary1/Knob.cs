@@ -286,8 +286,8 @@ namespace WindowsFormsControlLibrary1
         {
           OnPropertyChanged("Position");
           Invalidate();
-          if (PositionChangedEvent != null)
-            PositionChangedEvent(this, new EventArgs());
+          if (PositionChanged != null)
+            PositionChanged(this, new EventArgs());
         }
 
         protected float Lim(float p)
@@ -363,18 +363,13 @@ namespace WindowsFormsControlLibrary1
           mouseIsDown = false;
         }
 
-        private PropertyChangedEventHandler PropertyChangedEvent;
         protected void OnPropertyChanged(string name)
         {
-          if (PropertyChangedEvent != null)
-            PropertyChangedEvent(this, new PropertyChangedEventArgs(name));
+          if (PropertyChanged != null)
+            PropertyChanged(this, new PropertyChangedEventArgs(name));
         }
 
-        public event PropertyChangedEventHandler PropertyChanged
-        {
-          add { PropertyChangedEvent += value; }
-          remove { PropertyChangedEvent -= value; }
-        }
+        public event PropertyChangedEventHandler PropertyChanged;
 
         [Bindable(true)]
         public float Position
@@ -389,12 +384,7 @@ namespace WindowsFormsControlLibrary1
           }
         }
 
-        private EventHandler PositionChangedEvent;
-        public event EventHandler PositionChanged
-        {
-          add { PositionChangedEvent += value; }
-          remove { PositionChangedEvent -= value; }
-        }
+        public event EventHandler PositionChanged;
 
         protected override void OnResize(EventArgs e)
         {
